@@ -115,7 +115,6 @@ public class Buttons : MonoBehaviour {
 		case "Game_Pause_Resume": Pause.pause = false; break;
 		case "Game_Pause_Exit": Application.LoadLevel("Menu"); break;
 		case "Game_Pause":
-			stop = true;
 			Pause.pause = !Pause.pause;
 			// The scores are saved before the pause panel is shown.
 			ResultScore.savedBot = Score.bot;
