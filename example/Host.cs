@@ -115,7 +115,7 @@ public static class Host {
 	}
 
 	/// <summary>
-	/// Each visible object: its place, sprite, text, and colour where it is not plain white.
+	/// Each visible object: its place, sprite, text or particles, and colour where it is not plain.
 	/// </summary>
 	static void Look() {
 		Console.WriteLine("scene " + Application.loadedLevelName);
@@ -123,7 +123,8 @@ public static class Host {
 			SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
 			TextMesh mesh = go.GetComponent<TextMesh>();
 			UnityEngine.UI.Text text = go.GetComponent<UnityEngine.UI.Text>();
-			if (!sprite && !mesh && !text)
+			ParticleSystem particles = go.GetComponent<ParticleSystem>();
+			if (!sprite && !mesh && !text && !particles)
 				continue;
 			string line = "  " + go.name + " " + (Vector2)go.transform.position;
 			if (sprite)
@@ -132,6 +133,8 @@ public static class Host {
 				line += " text \"" + mesh.text + "\"" + Tint(mesh.color);
 			if (text)
 				line += " text \"" + text.text + "\"";
+			if (particles)
+				line += " particles color " + particles.startColor;
 			Console.WriteLine(line);
 		}
 	}
