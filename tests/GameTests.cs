@@ -185,12 +185,13 @@ public class GameTests {
 	}
 
 	[Theory]
-	[InlineData(5, 3, 3.9f, -0.6f)]
-	[InlineData(-5, -9, -3.9f, -6.9f)]
-	public void PaddleStaysInsideItsZone(float x, float y, float keptX, float keptY) {
-		Play(vsBot, "touch 0 Began 0 -5", "touch 0 Moved " + x + " " + y);
-		Assert.Equal(keptX, At("Bottom").x, 0.001f);
-		Assert.Equal(keptY, At("Bottom").y, 0.001f);
+	[InlineData("Bottom", -5, 5, 3, 3.9f, -0.6f)]
+	[InlineData("Bottom", -5, -5, -9, -3.9f, -6.9f)]
+	[InlineData("Top", 5, -5, -2, -3.9f, 0.6f)]
+	public void PaddleStaysInsideItsZone(string paddle, float startY, float x, float y, float keptX, float keptY) {
+		Play(paddle == "Top" ? twoPlayers : vsBot, "touch 0 Began 0 " + startY, "touch 0 Moved " + x + " " + y);
+		Assert.Equal(keptX, At(paddle).x, 0.001f);
+		Assert.Equal(keptY, At(paddle).y, 0.001f);
 	}
 
 	[Fact]
@@ -289,11 +290,12 @@ public class GameTests {
 
 	[Fact]
 	public void PauseFreezesAndResumesWithTheSpeedAndExitStartsTheNextMatchAtNil() {
+		Settings.table = Settings.Table.Football;
 		string output = Play(twoPlayers, "collide Puck TopGoal", "wait 1.1", "push Puck 0 2", "wait 0.5", "tap PauseButton", "look",
 			"wait 0.5", "tap Resume", "wait 0.5", "look", "tap PauseButton", "tap Exit", "tap Menu_Start2", "tap Forward", "tap PauseButton", "look");
 		string[] looks = Looks(output);
 		Assert.Contains("PausePanel (0, 0) text \"1 : 0\"", looks[0]);
-		Assert.Contains("PauseBackground (0, 0) sprite pause_Cosmos", looks[0]);
+		Assert.Contains("PauseBackground (0, 0) sprite pause_Football", looks[0]);
 		Assert.Contains("Puck (0, 2.64) sprite", looks[0]);
 		Assert.DoesNotContain("PausePanel", looks[1]);
 		Assert.Contains("Puck (0, 3.72) sprite", looks[1]);
