@@ -74,8 +74,8 @@ public static class Scenes {
 	}
 
 	/// <summary>
-	/// A UI button whose onClick the scene wires to hide a panel and free the buttons behind it;
-	/// Escape clicks it through EscapeUI.
+	/// A UI button whose onClick the scene wires to hide a panel or popup and free the buttons
+	/// behind it; Escape clicks it through EscapeUI.
 	/// </summary>
 	static GameObject CloseButton(string name, GameObject panel, float x, float y) {
 		GameObject go = Make(name, x, y, panel, -0.1f);
@@ -207,6 +207,7 @@ public static class Scenes {
 			Image(results[i], names[i]);
 			Label(results[i], "");
 			results[i].AddComponent<ResultScore>();
+			CloseButton(names[i] + "Close", results[i], 2, 4);
 		}
 		EndEvent end = Make("EndEvent", 0, 0, null).AddComponent<EndEvent>();
 		end.popapWin = results[0];
