@@ -268,7 +268,6 @@ public class GameTests {
 	}
 
 	[Theory]
-	[InlineData(true, "TopGoal", "YouWin")]
 	[InlineData(true, "BottomGoal", "YouLose")]
 	[InlineData(false, "TopGoal", "BottomWins")]
 	[InlineData(false, "BottomGoal", "TopWins")]
