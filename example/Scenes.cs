@@ -8,18 +8,20 @@ public static class Scenes {
 
 	static readonly string[] tables = { "Cosmos", "Football", "Hockey" };
 
+	/// <summary>
+	/// Every scene has the camera; the others hold what their scripts read.
+	/// </summary>
 	public static void Build(string name) {
+		Camera cam = Make("Main Camera", 0, -10, null).AddComponent<Camera>();
 		switch (name) {
 		case "Splash":
-			Make("Main Camera", 0, -10, null).AddComponent<Camera>();
 			Image(Make("Splash", 0, 0, null), "splash").gameObject.AddComponent<SplashScreen>();
 			break;
 		case "Menu": Menu(); break;
 		case "SettingsOne": SettingsScene(true); break;
 		case "SettingsTwo": SettingsScene(false); break;
-		case "Game": Game(); break;
+		case "Game": Game(cam); break;
 		case "Shop":
-			Make("Main Camera", 0, -10, null).AddComponent<Camera>();
 			Image(Make("Shop", 0, 0, null), "shop").gameObject.AddComponent<BackToMenu>();
 			break;
 		}
@@ -90,7 +92,6 @@ public static class Scenes {
 	}
 
 	static void Menu() {
-		Make("Main Camera", 0, -10, null).AddComponent<Camera>();
 		Menu menu = Make("Menu", 0, 0, null).AddComponent<Menu>();
 		GameObject start = Button("Menu_Start1", "Menu_Start1", 0, 3);
 		Image(Make("img", -0.5f, 0, start), "bot");
@@ -130,7 +131,6 @@ public static class Scenes {
 	/// SettingsOne is against the computer and also shows its difficulty.
 	/// </summary>
 	static void SettingsScene(bool vsBot) {
-		Make("Main Camera", 0, -10, null).AddComponent<Camera>();
 		Make("Escape", 0, 0, null).AddComponent<BackToMenu>();
 		float y = 3;
 		foreach (Change.TypeChange type in new Change.TypeChange[] { Change.TypeChange.Difficult, Change.TypeChange.Skin, Change.TypeChange.Speed }) {
@@ -155,12 +155,11 @@ public static class Scenes {
 	/// <summary>
 	/// The table: the bottom player's half below y 0, the top one's above, goals at both ends.
 	/// </summary>
-	static void Game() {
-		GameObject cam = Make("Main Camera", 0, -10, null);
-		cam.AddComponent<Camera>().orthographicSize = 7.5f;
+	static void Game(Camera cam) {
+		cam.orthographicSize = 7.5f;
 		GameObject background = Make("Background", 0, 0, null, 5);
 		background.AddComponent<SpriteRenderer>();
-		cam.AddComponent<CameraSize>().background = background;
+		cam.gameObject.AddComponent<CameraSize>().background = background;
 		Make("Score", 0, 0, null).AddComponent<Score>();
 
 		GameObject topZone = Make("TopZone", 0, 3.75f, null, 1);
