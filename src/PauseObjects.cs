@@ -51,6 +51,7 @@ public class PauseObjects : MonoBehaviour {
 				return;
 			transform.position = newPos;
 			rigidbody2D.velocity = Vector2.zero;
+			velocity = Vector2.zero;
 			CoverMouse cov = GetComponent<CoverMouse>();
 			if (cov) 
 				cov.SetPosition(newPos);

@@ -265,6 +265,10 @@ public class GameTests {
 		Assert.Equal(1, Settings.gamesCount);
 		Assert.True(Pause.pause);
 		Assert.Equal("(0, 0)", At("Puck").ToString());
+		// A match won while paused: the next one does not resume with the old puck's speed.
+		Buttons.stop = false;
+		Play(twoPlayers, "collide Puck TopGoal", "wait 1.1", "push Puck 0 2", "tap PauseButton", "collide Puck TopGoal", "key Escape", "tap Resume", "wait 0.5");
+		Assert.Equal("(0, 0)", At("Puck").ToString());
 	}
 
 	[Theory]
