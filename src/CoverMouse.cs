@@ -66,6 +66,7 @@ public class CoverMouse : MonoBehaviour {
 					}
 				}
 				break;
+			case TouchPhase.Canceled:
 			case TouchPhase.Ended:
 				if(touch.fingerId == myTouch)
 				{
