@@ -47,8 +47,9 @@ public class Buttons : MonoBehaviour {
 	public static void DoVibration(long length) {
 		if (!Settings.vibration)
 			return;
-		AndroidJavaClass jc = new AndroidJavaClass("com.my.scripts.Vibration");
-		jc.CallStatic("Vibrate", length);
+		using (AndroidJavaClass jc = new AndroidJavaClass("com.my.scripts.Vibration")) {
+			jc.CallStatic("Vibrate", length);
+		}
 	}
 	
 	/// <summary>

@@ -4,7 +4,7 @@ using System;
 
 namespace UnityEngine {
 
-	public class AndroidJavaClass {
+	public class AndroidJavaClass : IDisposable {
 		string className;
 
 		public AndroidJavaClass(string className) {
@@ -13,6 +13,9 @@ namespace UnityEngine {
 
 		public void CallStatic(string methodName, params object[] args) {
 			Console.WriteLine(className + "." + methodName + "(" + string.Join(", ", args) + ")");
+		}
+
+		public void Dispose() {
 		}
 	}
 }
