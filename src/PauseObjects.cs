@@ -7,28 +7,28 @@ public class PauseObjects : MonoBehaviour {
 	
 	Rigidbody2D body;
 	SpriteRenderer sRend;
-	bool flag;
+	bool paused;
 	float t;
 
 	void Start () {
 		body = GetComponent<Rigidbody2D>();
-		flag = false;
+		paused = false;
 		sRend = GetComponent<SpriteRenderer>();
 	}
 
 	/// <summary>
-	/// The flag stops a second pause from overwriting the saved velocity with zero.
+	/// The paused field stops a second pause from overwriting the saved velocity with zero.
 	/// </summary>
 	public void DoPause () {
-		if (flag) return;
-		flag = true;
+		if (paused) return;
+		paused = true;
 		velocity = body.velocity;
 		body.velocity = Vector3.zero;
 		body.isKinematic = true;
 	}
 
 	public void DoContinue () {
-		flag = false;
+		paused = false;
 		// Unity's overloaded == is true here once the object has been destroyed.
 		if (this == null)
 			return;
@@ -40,11 +40,11 @@ public class PauseObjects : MonoBehaviour {
 	/// With the second argument true, the object fades out over 0.5 s, jumps to newPos, then fades
 	/// back in over the next 0.5 s. Otherwise it moves at once.
 	/// </summary>
-	public void ResetPos(Vector2 newPos, bool sPeremes4eniem) {
+	public void ResetPos(Vector2 newPos, bool withFade) {
 		this.newPos = newPos;
 		t = 0;
-		if (sPeremes4eniem) {
-			Peremeschai();
+		if (withFade) {
+			MoveWithFade();
 		}
 		else {
 			if (this == null) 
@@ -62,7 +62,7 @@ public class PauseObjects : MonoBehaviour {
 		}
 	}
 
-	void Peremeschai() {
+	void MoveWithFade() {
 		t += Time.deltaTime;
 		if (t > 0.5f) {
 			// Clearing the saved velocity means resuming after a respawn does not restore the old
@@ -72,7 +72,7 @@ public class PauseObjects : MonoBehaviour {
 				transform.position = newPos;
 				sRend.color = new Color(1, 1, 1, t*2-1);
 				// Runs once per frame through Invoke until t reaches 1.
-				Invoke("Peremeschai", Time.deltaTime);
+				Invoke("MoveWithFade", Time.deltaTime);
 			}
 			else {
 				CoverMouse cov = GetComponent<CoverMouse>();
@@ -84,7 +84,7 @@ public class PauseObjects : MonoBehaviour {
 		}
 		else {
 			sRend.color = new Color(1, 1, 1, 1-t*2);
-			Invoke("Peremeschai", Time.deltaTime);
+			Invoke("MoveWithFade", Time.deltaTime);
 		}
 	}
 }
