@@ -116,7 +116,7 @@ public static class Scenes {
 		helpPanel.AddComponent<HelpManager>().text = Make("HelpText", 0, 3, helpPanel).AddComponent<UnityEngine.UI.Text>();
 		GameObject lines = Make("HelpLines", 0, 0, helpPanel);
 		foreach (int number in new int[] { 1, 11, 12 })
-			Label(Make("Line" + number, 0, -number * 0.25f, lines), "Rule").gameObject.AddComponent<HideTextManager>().number = number;
+			Label(Make("Line" + number, 0, -number * Constants.sizeHelpStr, lines), "Rule").gameObject.AddComponent<HideTextManager>().number = number;
 		CloseButton("HelpClose", helpPanel, 2, 4);
 		help.AddComponent<MyObjects>().objects = new GameObject[] { helpPanel };
 
@@ -245,7 +245,7 @@ public static class Scenes {
 	}
 
 	static PauseObjects Paddle(string name, GameObject zone, GameObject puck, bool top) {
-		GameObject paddle = Make(name, 0, top ? 6 : -6, null);
+		GameObject paddle = Make(name, 0, top ? Constants.yStartTop : Constants.yStartBot, null);
 		paddle.tag = "Player";
 		Image(paddle, "paddle");
 		paddle.AddComponent<Rigidbody2D>();

@@ -51,14 +51,14 @@ public class CoverMouseBot : MonoBehaviour {
 			// press it into the wall.
 			if (puck.rigidbody2D.position.x < center.x - size.x/2 + radius
 			    || puck.rigidbody2D.position.x > center.x + size.x/2 - radius) {
-				position = new Vector2(0, top? 6: -6);
+				position = new Vector2(0, top? Constants.yStartTop: Constants.yStartBot);
 			}
 			else {
 				position = puck.rigidbody2D.position;
 			}
 		}
 		else {
-			position = new Vector2(0, top? 6: -6);
+			position = new Vector2(0, top? Constants.yStartTop: Constants.yStartBot);
 		}
 
 		// Speed toward a chase target is normalised to the difficulty speed: Easy 10, Medium 15,
@@ -66,7 +66,7 @@ public class CoverMouseBot : MonoBehaviour {
 		// arrives.
 		Vector2 speed = diffSpeed[(int)Settings.difficult] * (position - rigidbody2D.position);
 		float dist = Vector2.Distance(Vector2.zero, speed);
-		if (!position.Equals(new Vector2(0, top? 6: -6))) {
+		if (!position.Equals(new Vector2(0, top? Constants.yStartTop: Constants.yStartBot))) {
 			speed /= dist;
 			speed *= diffSpeed[(int)Settings.difficult];
 		}

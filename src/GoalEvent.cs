@@ -30,8 +30,8 @@ public class GoalEvent : MonoBehaviour {
 
 				Puck.start = true;
 				puck.ResetPos(Vector2.zero, false);
-				topClub.ResetPos(new Vector2(0,6), false);
-				botClub.ResetPos(new Vector2(0,-6), false);
+				topClub.ResetPos(new Vector2(0,Constants.yStartTop), false);
+				botClub.ResetPos(new Vector2(0,Constants.yStartBot), false);
 
 
 				Settings.gamesCount++;
@@ -61,9 +61,9 @@ public class GoalEvent : MonoBehaviour {
 				Buttons.stop = true;
 				Puck.start = true;
 				// Puck restarts 1.6 into the conceding player's half.
-				puck.ResetPos(new Vector2(0, 1.6f), true);
-				topClub.ResetPos(new Vector2(0,6), true);
-				botClub.ResetPos(new Vector2(0,-6), true);
+				puck.ResetPos(new Vector2(0, Constants.yPuckTop), true);
+				topClub.ResetPos(new Vector2(0,Constants.yStartTop), true);
+				botClub.ResetPos(new Vector2(0,Constants.yStartBot), true);
 
 				// Showing the goal pauses play; GoalShow resumes it.
 				goal.SetActive(true);
@@ -80,8 +80,8 @@ public class GoalEvent : MonoBehaviour {
 				Score.ResetScore();
 				Puck.start = true;
 				puck.ResetPos(Vector2.zero, false);
-				topClub.ResetPos(new Vector2(0,6), false);
-				botClub.ResetPos(new Vector2(0,-6), false);
+				topClub.ResetPos(new Vector2(0,Constants.yStartTop), false);
+				botClub.ResetPos(new Vector2(0,Constants.yStartBot), false);
 
 				Settings.gamesCount++;
 				Debug.Log("GamesCountWhenLose " + Settings.gamesCount);
@@ -108,9 +108,9 @@ public class GoalEvent : MonoBehaviour {
 			{
 				Buttons.stop = true;
 				Puck.start = true;
-				puck.ResetPos(new Vector2(0, -1.6f), true);
-				topClub.ResetPos(new Vector2(0,6), true);
-				botClub.ResetPos(new Vector2(0,-6), true);
+				puck.ResetPos(new Vector2(0, Constants.yPuckBot), true);
+				topClub.ResetPos(new Vector2(0,Constants.yStartTop), true);
+				botClub.ResetPos(new Vector2(0,Constants.yStartBot), true);
 
 				goal.SetActive(true);
 				Puck.time = 0f;

@@ -21,7 +21,7 @@ public class HideTextManager : MonoBehaviour {
 	public void SetNewPos(float y) {
 		// Each line sits 0.25 units lower per index. Example: number 4 at parent y 0 gives y -1.0,
 		// which is fully visible.
-		y -= number*0.25f;
+		y -= number*Constants.sizeHelpStr;
 		if (y < bottomHide) 
 			mesh.color = new Color(mesh.color.r, mesh.color.g, mesh.color.b, Mathf.Max((y - bottomHide + 0.3f)/0.3f,0));
 		else if (y > topHide) 

@@ -34,13 +34,13 @@ public class Puck : MonoBehaviour {
 				time = 0;
 			}
 		}
-		if (transform.position.y > 0) {
+		if (transform.position.y > Constants.mid) {
 			if (time < 0)
 				time = 0;
 			else
 				time += Time.deltaTime;
 		}
-		if (transform.position.y < 0) {
+		if (transform.position.y < Constants.mid) {
 			if (time > 0)
 				time = 0;
 			else

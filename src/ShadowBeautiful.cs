@@ -18,9 +18,9 @@ public class ShadowBeautiful : MonoBehaviour {
 		// Alpha pulses between 0.3 and 1. On the frame where the direction flips, alpha stays the
 		// same.
 		if (col.a + speed * Time.deltaTime > 1)
-			speed = -1;
+			speed = -SPEED;
 		else if (col.a + speed * Time.deltaTime < 0.3)
-			speed = 1;
+			speed = SPEED;
 		else
 			col.a += speed * Time.deltaTime;
 		sRenderer.color = col;
