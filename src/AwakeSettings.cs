@@ -33,8 +33,7 @@ public class AwakeSettings : MonoBehaviour {
 
 	void StartInst(Transform obj, float x, float y, float w, float h) {
 		obj.localPosition = new Vector3(x,y,0);
-		BoxCollider col = obj.GetComponent<BoxCollider>();
-		col.size = new Vector3(w,h,1);
+		obj.GetComponent<BoxCollider>().size = new Vector3(w,h,1);
 	}
 
 	/// <summary>

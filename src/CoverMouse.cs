@@ -22,8 +22,7 @@ public class CoverMouse : MonoBehaviour {
 	{
 		myTouch = -1;
 		center = new Vector2(content.transform.position.x, content.transform.position.y);
-		BoxCollider2D parent = content.GetComponent<BoxCollider2D>();
-		size = parent.size;
+		size = content.GetComponent<BoxCollider2D>().size;
 		position = rigidbody2D.position;
 		radius = GetComponent<CircleCollider2D>().radius;
 

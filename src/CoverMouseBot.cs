@@ -31,8 +31,7 @@ public class CoverMouseBot : MonoBehaviour {
 
 		position = rigidbody2D.position;
 		center = new Vector2(content.transform.position.x, content.transform.position.y);
-		BoxCollider2D bc = content.GetComponent<BoxCollider2D>();
-		size = bc.size;
+		size = content.GetComponent<BoxCollider2D>().size;
 		radius = GetComponent<CircleCollider2D>().radius;
 		// Turned off in two-player mode. The setup above still runs so that SetPosition has valid
 		// data.

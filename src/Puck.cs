@@ -50,9 +50,9 @@ public class Puck : MonoBehaviour {
 
 	void FixedUpdate () {
 		// Limits the speed to the chosen maximum without changing the direction.
-		float str = Vector2.Distance(Vector2.zero, rigidbody2D.velocity);
-		if (str > Constants.PUCK_SPEEDS[(int)Settings.speed]) {
-			rigidbody2D.velocity = rigidbody2D.velocity * Constants.PUCK_SPEEDS[(int)Settings.speed] / str;
+		float speed = Vector2.Distance(Vector2.zero, rigidbody2D.velocity);
+		if (speed > Constants.PUCK_SPEEDS[(int)Settings.speed]) {
+			rigidbody2D.velocity = rigidbody2D.velocity * Constants.PUCK_SPEEDS[(int)Settings.speed] / speed;
 		}
 	}
 }
